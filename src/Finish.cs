@@ -17,7 +17,7 @@ public class Finish : MonoBehaviour
         // Only the player finishes the level.
         if (col.gameObject.tag == "Player")
         {
-            this.cam.gameObject.SendMessage("Finish", SendMessageOptions.DontRequireReceiver);
+            this.cam.gameObject.SendMessage("Winl", SendMessageOptions.DontRequireReceiver);
             // Destroying the zone makes it fire once.
             UnityEngine.Object.Destroy(this.gameObject);
         }

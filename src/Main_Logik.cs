@@ -165,8 +165,8 @@ public class Main_Logik : MonoBehaviour
             GUI.Label(new Rect(this.xs * 3.125f, this.ys * 3.125f, this.xs * 3.75f, this.ys * 4.166f), this.wintex);
             
             GUI.Label(new Rect(this.xs * 1.8f, this.ys * 4, this.xs * 3.75f, this.ys * 4.166f), this.timeinair);
-            // ta is air time counted in 0.1 s ticks from the car.
-            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 4.3f, this.xs * 3.75f, this.ys * 4.166f), Mathf.CeilToInt(ta) + " Sec", scin);
+            // ta is air time counted in 0.1 s ticks from the car, shown in seconds.
+            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 4.3f, this.xs * 3.75f, this.ys * 4.166f), ta / 10 + " Sec", scin);
 
             GUI.Label(new Rect(this.xs * 1.8f, this.ys * 5, this.xs * 3.75f, this.ys * 4.166f), this.topspeed);
             GUI.Label(new Rect(this.xs * 5.5f, this.ys * 5.3f, this.xs * 3.75f, this.ys * 4.166f), Mathf.CeilToInt(ts) + " km/h", scin);
