@@ -140,7 +140,7 @@ namespace UnityEngine
 
         internal void Step()
         {
-            if (done || frame == Engine.frame || !Engine.objects.Contains(owner.gameObject)) return;
+            if (done || frame == Engine.frame) return;
             if (waitFor is Coroutine inner && !inner.done || Engine.clock + 1e-4 < until) return;
             frame = Engine.frame;
             if (!routine.MoveNext())
