@@ -78,8 +78,8 @@ public static class Scenes
         logic.endgame = n == 30;
         if (n == 30) cam.AddComponent<endgame>();
 
-        Pedal("Gas", 14, car, 6000);
-        Pedal("Brake", 1, car, -6000);
+        Pedal("Gas", 8.4f, car, 6000);
+        Pedal("Brake", 0.6f, car, -6000);
         var button = Gui("Nitro", 560, 20, 80, 120).gameObject;
         button.tag = "nitro";
         Sound(button, "boost");
@@ -128,8 +128,8 @@ public static class Scenes
         var place = Add<GUICorrection>(pedal);
         place.xp = xp;
         place.yp = 0.25f;
-        place.xs = 2;
-        place.ys = 1.5f;
+        place.xs = 1.2f;
+        place.ys = 2.5f;
     }
 
     /// <summary>Adds the script with a placeholder in each of its public texture, clip and style fields.</summary>

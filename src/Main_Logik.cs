@@ -139,7 +139,7 @@ public class Main_Logik : MonoBehaviour
             }
 
         }
-        else
+        else if (!die)
         {
             Time.timeScale = 1;
         }

@@ -20,6 +20,7 @@ public class nitro : MonoBehaviour
     private bool can ;
     private Vector3 cardir;
     private bool cannitro = true;
+    private bool run = true;
     public GUITexture nscal;
     public AudioClip azot_up;
     public virtual void Update () {
@@ -57,8 +58,10 @@ car.gameObject.rigidbody.AddForce((nitrodir)*BoostForce/Time.deltaTime);
 }
 }}
 	 // Lifting all fingers pauses fuel drain.
-	 if (Input.touchCount<1)
+	 if (Input.touchCount<1) {
  	StopCoroutine("timer");
+ 	run = true;
+ 	}
 	}
 }
  public virtual void OnGUI () {
@@ -68,6 +71,9 @@ car.gameObject.rigidbody.AddForce((nitrodir)*BoostForce/Time.deltaTime);
  public virtual IEnumerator timer ()
  {  
  
+ // Started every boosting frame for each wheel; run lets only one timer drain at a time.
+ if (!run) yield break;
+ run = false;
  while  (miliseconds>=1){
  miliseconds--;
  yield return new WaitForSeconds (0.1f);
@@ -75,6 +81,7 @@ car.gameObject.rigidbody.AddForce((nitrodir)*BoostForce/Time.deltaTime);
  
  // Once fuel hits zero, boosting stays off until AddNitro refills it.
  cannitro =false;
+ run = true;
  }
  /// <summary>
  /// Refill from a pickup sets fuel back to full.

@@ -229,7 +229,7 @@ public class Jobs
     public void Pedals_PushTheCarAndArePlacedByScreenSize()
     {
         Open(1);
-        Assert.Equal("(672, 20, 96, 120)", Named("Gas").GetComponent<GUITexture>().GetScreenRect().ToString());
+        Assert.Equal("(672, 12, 96, 120)", Named("Gas").GetComponent<GUITexture>().GetScreenRect().ToString());
         Input.Hold(720, 400);
         Wait(0.5f);
         Assert.Equal(100, Car.rigidbody.velocity.x, 1);
@@ -291,14 +291,20 @@ public class Jobs
         Wait(0.5f);
         Assert.Equal(1, Count("sound azot_up"));
         Assert.Equal(80, tank.miliseconds);
+        Input.Hold(600, 400);
+        Wait(0.1f);
+        Assert.True(tank.miliseconds < 80);
     }
 
     [Fact]
-    public void Nitro_AnEmptyTankGivesNoBoost()
+    public void Nitro_OneUnitOfFuelLastsATenthOfASecondAndAnEmptyTankGivesNoBoost()
     {
         Open(1);
+        Place(Car, 100, 0);
         Input.Hold(600, 400);
         Wait(1);
+        Assert.Equal(10, Script<nitro>().miliseconds);
+        Wait(1.1f);
         Assert.Equal(0, Script<nitro>().miliseconds);
         float speed = Car.rigidbody.velocity.x;
         Wait(0.5f);
@@ -362,7 +368,7 @@ public class Jobs
     }
 
     [Fact]
-    public void KillZone_SplashesStopsTheCameraAndOpensTheLosePanel()
+    public void KillZone_SplashesStopsTheCameraAndOpensTheLosePanelOverAFrozenGame()
     {
         Open(1);
         var car = Car;
@@ -372,10 +378,10 @@ public class Jobs
         Assert.NotNull(Named("Splash(Clone)"));
         Assert.True(Drawn("lost"));
         float stopped = cam.transform.position.x;
-        Wait(1);
+        Place(car, -40, -30);
+        Wait(2.5f);
         Assert.Equal(stopped, cam.transform.position.x);
-        Wait(1);
-        Assert.DoesNotContain(car, Engine.objects);
+        Assert.Equal(-40, car.transform.position.x);
     }
 
     [Fact]

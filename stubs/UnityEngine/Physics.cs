@@ -30,7 +30,8 @@ namespace UnityEngine
 
         public void AddForce(Vector3 force)
         {
-            velocity += force * Time.deltaTime;
+            // As in the engine, a force that is not finite (nitro's while paused) is refused.
+            if (float.IsFinite(force.magnitude)) velocity += force * Time.deltaTime;
         }
 
         public void AddTorque(Vector3 torque)
