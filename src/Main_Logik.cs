@@ -32,11 +32,11 @@ public class Main_Logik : MonoBehaviour
 
     public int stars;
     public AudioClip star;
-    Single ys;
-    Single xs;
-    Single ta;
-    Single ts;
-    Single tl;
+    float ys;
+    float xs;
+    float ta;
+    float ts;
+    float tl;
     
     public AudioClip avi;
 
@@ -46,7 +46,7 @@ public class Main_Logik : MonoBehaviour
 
     public bool fadel;
 
-    public String stlevel;
+    public string stlevel;
 
     public Texture hay;
 
@@ -66,9 +66,6 @@ public class Main_Logik : MonoBehaviour
 
     public void OnGUI()
     {
-        bool check;
-        check = true;
-
         // Layout units are a tenth of the screen. At 800x480, xs=80 and ys=48, so the panel box
         // starts at (200, 150) and is 400 wide.
         ys = Screen.height / 10;
@@ -85,7 +82,7 @@ public class Main_Logik : MonoBehaviour
         
 
         // OnGUI can run several times per frame, so every branch must be safe to repeat.
-        if (die == check)
+        if (die)
         {
             canpause = false;
             Time.timeScale = 0;
@@ -232,17 +229,17 @@ public class Main_Logik : MonoBehaviour
     }
 
 
-    public void statair(Single tat)
+    public void statair(float tat)
     {
         this.ta = tat;
     }
 
-    public void statspeed(Single tts)
+    public void statspeed(float tts)
     {
         this.ts = tts;
     }
 
-    public void stattime(Single tlt)
+    public void stattime(float tlt)
     {
         this.tl = tlt;
     }

@@ -30,8 +30,8 @@ public class car_control : MonoBehaviour
     public GUIStyle st;
     public GUIStyle st2;
     public Texture texspeed;
-    Single ys;
-    Single xs;
+    float ys;
+    float xs;
 
     public Texture upt;
     public float upw;
@@ -144,7 +144,7 @@ public class car_control : MonoBehaviour
 
             // The bar is 256 px at full energy and shrinks as energy falls. Its colour fades from
             // yellow to red.
-            this.GUILive.pixelInset = new Rect(-(400), 167, this.energy * 2.56f, 64);
+            this.GUILive.pixelInset = new Rect(-400, 167, this.energy * 2.56f, 64);
 
             // Strictly below zero, so exactly 0 energy still survives.
             if (this.energy < 0)
