@@ -34,9 +34,9 @@ public class Main_Logik : MonoBehaviour
     public AudioClip star;
     float ys;
     float xs;
-    float ta;
-    float ts;
-    float tl;
+    float airticks;
+    float maxspeed;
+    float levelseconds;
     
     public AudioClip avi;
 
@@ -162,15 +162,15 @@ public class Main_Logik : MonoBehaviour
             GUI.Label(new Rect(this.xs * 3.125f, this.ys * 3.125f, this.xs * 3.75f, this.ys * 4.166f), this.wintex);
             
             GUI.Label(new Rect(this.xs * 1.8f, this.ys * 4, this.xs * 3.75f, this.ys * 4.166f), this.timeinair);
-            // ta is air time counted in 0.1 s ticks from the car, shown in seconds.
-            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 4.3f, this.xs * 3.75f, this.ys * 4.166f), ta / 10 + " Sec", scin);
+            // airticks is air time counted in 0.1 s ticks from the car, shown in seconds.
+            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 4.3f, this.xs * 3.75f, this.ys * 4.166f), airticks / 10 + " Sec", scin);
 
             GUI.Label(new Rect(this.xs * 1.8f, this.ys * 5, this.xs * 3.75f, this.ys * 4.166f), this.topspeed);
-            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 5.3f, this.xs * 3.75f, this.ys * 4.166f), Mathf.CeilToInt(ts) + " km/h", scin);
+            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 5.3f, this.xs * 3.75f, this.ys * 4.166f), Mathf.CeilToInt(maxspeed) + " km/h", scin);
 
             GUI.Label(new Rect(this.xs * 1.8f, this.ys * 6, this.xs * 3.75f, this.ys * 4.166f), this.leveltime);
-            // tl already holds tenths divided by 10, for example 35 ticks gives 3.5.
-            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 6.3f, this.xs * 3.75f, this.ys * 4.166f), tl + " Sec", scin);
+            // levelseconds already holds tenths divided by 10, for example 35 ticks gives 3.5.
+            GUI.Label(new Rect(this.xs * 5.5f, this.ys * 6.3f, this.xs * 3.75f, this.ys * 4.166f), levelseconds + " Sec", scin);
             
             if (GUI.Button(new Rect(this.xs * 2.8125f, this.ys * 7.8125f, this.xs * 1.875f, this.ys * 1.041f), this.again))
             {
@@ -229,19 +229,19 @@ public class Main_Logik : MonoBehaviour
     }
 
 
-    public void statair(float tat)
+    public void statair(float airticks)
     {
-        this.ta = tat;
+        this.airticks = airticks;
     }
 
-    public void statspeed(float tts)
+    public void statspeed(float maxspeed)
     {
-        this.ts = tts;
+        this.maxspeed = maxspeed;
     }
 
-    public void stattime(float tlt)
+    public void stattime(float levelseconds)
     {
-        this.tl = tlt;
+        this.levelseconds = levelseconds;
     }
 
     public void avia()

@@ -15,14 +15,14 @@ public class car_control : MonoBehaviour
     float speed;
     public AudioClip[] crush;
     bool run;
-    float cans;
+    float damage;
     public float energy;
     public GUITexture GUILive;
     float airbonus;
     int tempair;
     float topspeed;
     float leveltime;
-    float testtt;
+    float levelseconds;
     GameObject cam;
     public GameObject expl;
     public GameObject Demcar;
@@ -134,9 +134,9 @@ public class car_control : MonoBehaviour
         // Hits below 7 do no damage. A hit at 25 costs 2.5 energy.
         if (col.relativeVelocity.magnitude > 7)
         {
-            this.cans = col.relativeVelocity.magnitude / 10;
+            this.damage = col.relativeVelocity.magnitude / 10;
 
-            this.energy -= this.cans;
+            this.energy -= this.damage;
 
             this.audio.PlayOneShot(this.crush[UnityEngine.Random.Range(0, this.crush.Length)], col.relativeVelocity.magnitude / 15);
 
@@ -172,7 +172,7 @@ public class car_control : MonoBehaviour
         GUI.Label(new Rect(this.xs * 4, this.ys * 10 - 50, 100, 100), Mathf.CeilToInt(this.speed).ToString(), this.st);
         GUI.Label(new Rect(this.xs * 5, this.ys * 10 - 30, 100, 100), "km/h");
       
-        GUI.Label(new Rect(this.xs * 8, this.ys * 1, 100, 100), this.testtt.ToString(), this.st2);
+        GUI.Label(new Rect(this.xs * 8, this.ys * 1, 100, 100), this.levelseconds.ToString(), this.st2);
     }
 
     public IEnumerator StartLevel()
@@ -181,7 +181,7 @@ public class car_control : MonoBehaviour
         {
             // Set before the increment, so the shown time trails the count by one tick and starts
             // at 0.
-            this.testtt = (this.leveltime / 10);
+            this.levelseconds = (this.leveltime / 10);
             this.leveltime += 1;
             yield return new WaitForSeconds(0.1f);
         }
@@ -191,7 +191,7 @@ public class car_control : MonoBehaviour
     {
        this.cam.SendMessage("statair", this.airbonus, SendMessageOptions.DontRequireReceiver);
        this.cam.SendMessage("statspeed", this.topspeed, SendMessageOptions.DontRequireReceiver);
-       this.cam.SendMessage("stattime", this.testtt, SendMessageOptions.DontRequireReceiver);
+       this.cam.SendMessage("stattime", this.levelseconds, SendMessageOptions.DontRequireReceiver);
     }
 
     public void playa()
