@@ -181,7 +181,7 @@ public class car_control : MonoBehaviour
         {
             // Set before the increment, so the shown time trails the count by one tick and starts
             // at 0.
-            this.levelseconds = (this.leveltime / 10);
+            this.levelseconds = this.leveltime / 10;
             this.leveltime += 1;
             yield return new WaitForSeconds(0.1f);
         }

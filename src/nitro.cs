@@ -27,10 +27,10 @@ public class nitro : MonoBehaviour
     	
     	// Bar height scales with fuel. At a screen height of 800: 80*2.7/80*80 = 216 px when full,
     	// and 108 px at 40.
-    	float wight =Screen.height/10*2.7f /80 *miliseconds;
-    	Rect inse = nscal.pixelInset;
-    	inse.height = wight;
-    	nscal.pixelInset = inse;
+    	float height =Screen.height/10*2.7f /80 *miliseconds;
+    	Rect inset = nscal.pixelInset;
+    	inset.height = height;
+    	nscal.pixelInset = inset;
 if(car!=null)		{
   		cardir = car.transform.TransformDirection (Vector3.down);
 			nitrodir= car.transform.TransformDirection(Vector3.right);
