@@ -24,7 +24,7 @@ public class mainmenu : MonoBehaviour {
 	public Texture[] LevelImages;
 	public Texture[] levend;
 	private int Levelcur ;
-	private int levell;
+	private int levelIndex;
 	private bool fadel ;
 	private string stlevel;
 	public AudioClip StartSound;
@@ -108,9 +108,9 @@ public class mainmenu : MonoBehaviour {
 		 // step by 0.75 units, and rows sit at 1.5, 3.5 and 5.5.
 		 if (GUI.Button (new Rect (xs * 2.125f , ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[1])) 
 		 if (Levelcur >= 2) {
-		 // levell is the scene index that Load passes to LoadLevel, so build order must match
+		 // levelIndex is the scene index that Load passes to LoadLevel, so build order must match
 		 // level numbers.
-		 levell = 2 ;
+		 levelIndex = 2 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -119,7 +119,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[1] = levend[1];
 		 if (GUI.Button (new Rect (xs * 2.875f, ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[2])) 
 		  if (Levelcur >= 3) {
-		 levell = 3 ;
+		 levelIndex = 3 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -127,7 +127,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[2] = levend[2];
 		 if (GUI.Button (new Rect (xs * 3.625f, ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[3])) 
 		  if (Levelcur >= 4) {
-		 levell = 4 ;
+		 levelIndex = 4 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -135,7 +135,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[3] = levend[3];
 		 if (GUI.Button (new Rect (xs * 4.375f, ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[4])) 
 		  if (Levelcur >= 5) {
-		 levell = 5 ;
+		 levelIndex = 5 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -145,7 +145,7 @@ public class mainmenu : MonoBehaviour {
 		 	 if (!demo) {
 		 if (GUI.Button (new Rect (xs * 5.125f, ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[5])) 
 		  if (Levelcur >= 6) {
-		 levell = 6 ;
+		 levelIndex = 6 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -153,7 +153,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[5] = levend[5];
 		 if (GUI.Button (new Rect (xs * 5.875f, ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[6])) 
 		  if (Levelcur >= 7) {
-		 levell = 7 ;
+		 levelIndex = 7 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -161,7 +161,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[6] = levend[6];
 		 if (GUI.Button (new Rect (xs * 6.625f, ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[7])) 
 		  if (Levelcur >= 8) {
-		 levell = 8 ;
+		 levelIndex = 8 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -169,7 +169,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[7] = levend[7];
 		 if (GUI.Button (new Rect (xs * 7.375f, ys * 1.5f, xs * 0.5f, ys * 1),LevelImages[8])) 
 		  if (Levelcur >= 9) {
-		 levell = 9 ;
+		 levelIndex = 9 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -187,7 +187,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[9] = levend[9];
 		 if (GUI.Button (new Rect (xs * 1.375f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[10])) 
 		  if (Levelcur >= 11) {
-		 levell = 11 ;
+		 levelIndex = 11 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -195,7 +195,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[10] = levend[10];
 		 if (GUI.Button (new Rect (xs * 2.125f , ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[11])) 
 		  if (Levelcur >= 12) {
-		 levell = 12 ;
+		 levelIndex = 12 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -203,7 +203,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[11] = levend[11];
 		 if (GUI.Button (new Rect (xs * 2.875f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[12])) 
 		  if (Levelcur >= 13) {
-		 levell = 13 ;
+		 levelIndex = 13 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -211,7 +211,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[12] = levend[12];
 		 if (GUI.Button (new Rect (xs * 3.625f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[13])) 
 		  if (Levelcur >= 14) {
-		 levell = 14 ;
+		 levelIndex = 14 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -219,7 +219,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[13] = levend[13];
 		 if (GUI.Button (new Rect (xs * 4.375f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[14])) 
 		  if (Levelcur >= 15) {
-		 levell = 15 ;
+		 levelIndex = 15 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -227,7 +227,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[14] = levend[14];
 		 if (GUI.Button (new Rect (xs * 5.125f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[15])) 
 		  if (Levelcur >= 16) {
-		 levell = 16 ;
+		 levelIndex = 16 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -235,7 +235,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[15] = levend[15];
 		 if (GUI.Button (new Rect (xs * 5.875f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[16])) 
 		  if (Levelcur >= 17) {
-		 levell = 17 ;
+		 levelIndex = 17 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -243,7 +243,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[16] = levend[16];
 		 if (GUI.Button (new Rect (xs * 6.625f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[17])) 
 		  if (Levelcur >= 18) {
-		 levell = 18 ;
+		 levelIndex = 18 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -251,7 +251,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[17] = levend[17];
 		 if (GUI.Button (new Rect (xs * 7.375f, ys * 3.5f, xs * 0.5f, ys * 1),LevelImages[18])) 
 		  if (Levelcur >= 19) {
-		 levell = 19 ;
+		 levelIndex = 19 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -268,7 +268,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[19] = levend[19];
 		 if (GUI.Button (new Rect (xs * 1.375f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[20])) 
 		  if (Levelcur >= 21) {
-		 levell = 21 ;
+		 levelIndex = 21 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -276,7 +276,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[20] = levend[20];
 		 if (GUI.Button (new Rect (xs * 2.125f , ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[21])) 
 		  if (Levelcur >= 22) {
-		 levell = 22 ;
+		 levelIndex = 22 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -284,7 +284,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[21] = levend[21];
 		 if (GUI.Button (new Rect (xs * 2.875f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[22])) 
 		  if (Levelcur >= 23) {
-		 levell = 23 ;
+		 levelIndex = 23 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -292,7 +292,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[22] = levend[22];
 		 if (GUI.Button (new Rect (xs * 3.625f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[23])) 
 		  if (Levelcur >= 24) {
-		 levell = 24 ;
+		 levelIndex = 24 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -300,7 +300,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[23] = levend[23];
 		 if (GUI.Button (new Rect (xs * 4.375f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[24])) 
 		  if (Levelcur >= 25) {
-		 levell = 25 ;
+		 levelIndex = 25 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -308,7 +308,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[24] = levend[24];
 		 if (GUI.Button (new Rect (xs * 5.125f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[25])) 
 		  if (Levelcur >= 26) {
-		 levell = 26 ;
+		 levelIndex = 26 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -316,7 +316,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[25] = levend[25];
 		 if (GUI.Button (new Rect (xs * 5.875f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[26])) 
 		  if (Levelcur >= 27) {
-		 levell = 27 ;
+		 levelIndex = 27 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -324,7 +324,7 @@ public class mainmenu : MonoBehaviour {
 		 	 LevelImages[26] = levend[26];
 		 if (GUI.Button (new Rect (xs * 6.625f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[27])) 
 		  if (Levelcur >= 28) {
-		 levell = 28 ;
+		 levelIndex = 28 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -332,7 +332,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[27] = levend[27];
 		 if (GUI.Button (new Rect (xs * 7.375f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[28])) 
 		  if (Levelcur >= 29) {
-		 levell = 29 ;
+		 levelIndex = 29 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -340,7 +340,7 @@ public class mainmenu : MonoBehaviour {
 		 LevelImages[28] = levend[28];
 		 if (GUI.Button (new Rect (xs * 8.125f, ys * 5.5f, xs * 0.5f, ys * 1),LevelImages[29])) 
 		  if (Levelcur >= 30) {
-		 levell = 30 ;
+		 levelIndex = 30 ;
 		 noload = true;
 		 StartCoroutine("Load");
 		 } else audio.PlayOneShot (none);
@@ -373,15 +373,15 @@ public class mainmenu : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator Load ()
 {
-	print(levell);
+	print(levelIndex);
 	MusicObject.SendMessage("StopAud",SendMessageOptions.DontRequireReceiver);
 	audio.PlayOneShot(StartSound);
 	yield return new WaitForSeconds(1);
 	print(Levelcur);
 	print("load");
-	// fadel selects a load by scene name (stlevel) over a load by index (levell).
+	// fadel selects a load by scene name (stlevel) over a load by index (levelIndex).
 	if (!fadel)
-	Application.LoadLevel(levell);
+	Application.LoadLevel(levelIndex);
 	else 
 	Application.LoadLevel(stlevel);
 }

@@ -4,10 +4,10 @@ using UnityEngine;
 /// Nitro pickup. It refills the object tagged "nitro" and then removes itself.
 /// </summary>
 public class nitroUp : MonoBehaviour {
-	private GameObject cam;
+	private GameObject nitroButton;
 	public virtual void Awake ()
 	{
-		cam = GameObject.FindGameObjectWithTag("nitro");
+		nitroButton = GameObject.FindGameObjectWithTag("nitro");
 	}
 	public virtual void OnTriggerEnter (Collider col)
 {
@@ -15,7 +15,7 @@ public class nitroUp : MonoBehaviour {
 		// Only the player collects it. Other colliders pass through and leave it in place.
 		if	(col.gameObject.tag == "Player") 
    		{
-   		cam.gameObject.SendMessage("AddNitro", SendMessageOptions.DontRequireReceiver);
+   		nitroButton.gameObject.SendMessage("AddNitro", SendMessageOptions.DontRequireReceiver);
   	 	 Destroy(gameObject);
   	 	}
 }
